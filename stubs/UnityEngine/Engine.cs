@@ -9,8 +9,8 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const int rate = 60; // frames per second of game time
-        public static int frame;
+        const int rate = 60; // frames per second of game time
+        static int frame;
         public static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         public static List<GameObject> objects = new List<GameObject>(); // the running scene's
         public static HashSet<KeyCode> held = new HashSet<KeyCode>();
