@@ -32,11 +32,7 @@ public static class Example
             else if (timed && words[0] == "wait")
                 Engine.Run(seconds);
             else if (timed && arrows.ContainsKey(words[0]))
-            {
-                Engine.held.Add(arrows[words[0]]);
-                Engine.Run(seconds);
-                Engine.held.Clear();
-            }
+                Hold(arrows[words[0]], seconds);
             else
             {
                 Console.WriteLine("usage: left|right|up|down SECONDS, wait SECONDS or z");
@@ -44,6 +40,13 @@ public static class Example
             }
             Console.WriteLine(Status());
         }
+    }
+
+    public static void Hold(KeyCode key, float seconds)
+    {
+        Engine.held.Add(key);
+        Engine.Run(seconds);
+        Engine.held.Clear();
     }
 
     public static void Register()

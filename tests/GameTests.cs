@@ -30,13 +30,6 @@ public class GameTests
         Engine.Frame();
     }
 
-    static void Hold(KeyCode key, float seconds)
-    {
-        Engine.held.Add(key);
-        Engine.Run(seconds);
-        Engine.held.Clear();
-    }
-
     void MoveTo(float x, float z)
     {
         player.transform.position = new Vector3(x, 0, z);
@@ -79,7 +72,7 @@ public class GameTests
     [Fact]
     public void ArrowKeyMovesTurnsAndWalksThenIdles()
     {
-        Hold(KeyCode.UpArrow, 0.5f);
+        Example.Hold(KeyCode.UpArrow, 0.5f);
         AssertAt(15, 0, 0, GameObject.FindGameObjectWithTag("playermodel").transform.rotation.eulerAngles);
         Animator anim = player.GetComponentInChildren<Animator>();
         Assert.Equal("walk", anim.state);
