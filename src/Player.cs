@@ -57,7 +57,7 @@ public class Player : MonoBehaviour
         {
             if (door != null)
             {
-                StartCoroutine(ChangeRoom());
+                StartCoroutine(ChangeRoom(door));
             }
             else
             {
@@ -77,7 +77,8 @@ public class Player : MonoBehaviour
         }
     }
 
-    IEnumerator ChangeRoom()
+    // Takes the door pressed at, which stays the target if the player leaves it during the fade.
+    IEnumerator ChangeRoom(Door door)
     {
         fade.CallFade(true);
         yield return new WaitForSeconds(1f);
@@ -131,8 +132,8 @@ public class Player : MonoBehaviour
             carriable = false;
             inter.objtag = "";
         }
-        // Any trigger exit drops the door reference, even one from an unrelated collider.
-        if (door != null)
+        // Only leaving the door's own trigger drops the door reference.
+        if (door != null && col.gameObject.GetComponent<Door>() == door)
         {
             door = null;
         }

@@ -101,11 +101,15 @@ public class GameTests
     public void ZAtDoorFadesMovesThePlayerAndFadesBack()
     {
         CanvasGroup fader = GameObject.Find("Fader").GetComponent<CanvasGroup>();
+        // A floor tile left on the way in, and the door itself left during the fade.
+        GameObject.Find("tile").transform.position = new Vector3(27, 0, 0);
+        Engine.Frame();
         MoveTo(27, -1.2f);
         Engine.Press(KeyCode.Z);
-        Engine.Run(0.9f);
+        Example.Hold(KeyCode.UpArrow, 0.5f);
+        Engine.Run(0.4f);
         Assert.Equal(1, fader.alpha);
-        AssertAt(27, 0, -1.2f, player.transform.position);
+        AssertAt(27, 0, -0.2f, player.transform.position);
         Engine.Run(0.2f);
         AssertAt(0, 0, 0, player.transform.position);
         Engine.Run(0.5f);
