@@ -112,9 +112,10 @@ public class Interact : MonoBehaviour
             // Doors are handled by Player, so nothing is shown and open is left as Player set it.
             case "door":
                 break;
-            // The default case never calls OpenDialogue, so nothing clears open afterwards.
+            // The default case opens no dialogue, so it clears open itself.
             default:
                 print("Nothing to do");
+                open = false;
                 break;
         }
         // Clears the tag so the next interaction needs a fresh trigger enter.

@@ -51,8 +51,8 @@ public class Player : MonoBehaviour
             anim.Play("idle");
         }
 
-        // Z does nothing while a dialogue is open; inter.open is set here and cleared by
-        // CloseDialogue.
+        // Z does nothing while a dialogue is open; inter.open is set here, before DoStuff, and
+        // cleared by CloseDialogue, or by Interact where no dialogue opens.
         if (caninteract && Input.GetKeyDown(KeyCode.Z) && !inter.open)
         {
             if (door != null)
@@ -61,8 +61,8 @@ public class Player : MonoBehaviour
             }
             else
             {
-                inter.DoStuff();
                 inter.open = true;
+                inter.DoStuff();
                 actionui.SetActive(false);
             }
             

@@ -91,6 +91,8 @@ public class GameTests
         Engine.Run(3);
         Assert.Equal("", dialogue);
         Assert.Equal(0, GameObject.Find("UIC").GetComponent<CanvasGroup>().alpha);
+        Engine.Press(KeyCode.Z);
+        Assert.False(inter.open);
         MoveTo(27, 0);
         MoveTo(28.2f, 0);
         Engine.Press(KeyCode.Z);
