@@ -130,6 +130,7 @@ public class Player : MonoBehaviour
             actionui.SetActive(false);
             caninteract = false;
             carriable = false;
+            randomPickup = null;
             inter.objtag = "";
         }
         // Only leaving the door's own trigger drops the door reference.

@@ -122,6 +122,13 @@ public class GameTests
     public void ZAtHammerPicksItUp()
     {
         MoveTo(25.5f, 0);
+        MoveTo(27, 0);
+        MoveTo(28.2f, 0);
+        Engine.Press(KeyCode.Z);
+        Assert.Empty(player.items);
+        Engine.Run(8);
+        MoveTo(27, 0);
+        MoveTo(25.5f, 0);
         Engine.Press(KeyCode.Z);
         Assert.Equal(new[] { 1 }, player.items);
         Assert.Null(GameObject.Find("hammer"));
