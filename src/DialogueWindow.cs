@@ -38,7 +38,7 @@ public class DialogueWindow : MonoBehaviour
     }
     IEnumerator ChangeAlpha(bool b)
     {
-        // Same 20-step fade as Fade; on fade-in the last alpha reached is 0.95, not 1.
+        // Same 20-step fade as Fade, snapped to the exact end value after the loop.
         for (float i = 0; i < 1; i += 0.05f)
         {
             yield return new WaitForSeconds(0.01f);
@@ -54,6 +54,10 @@ public class DialogueWindow : MonoBehaviour
         if (!b)
         {
             cg.alpha = 0f;
+        }
+        if (b)
+        {
+            cg.alpha = 1f;
         }
     }
     IEnumerator ScrollText()

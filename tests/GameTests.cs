@@ -199,7 +199,7 @@ public class GameTests
         Assert.False(prompt.activeInHierarchy);
         Engine.Press(KeyCode.Z);
         Engine.Frame();
-        Assert.Equal(0.95, GameObject.Find("UIC").GetComponent<CanvasGroup>().alpha, 0.01);
+        Assert.Equal(1, GameObject.Find("UIC").GetComponent<CanvasGroup>().alpha);
     }
 
     [Fact]
