@@ -14,14 +14,14 @@ public class mollyprologue : MonoBehaviour
     void Start()
     {
         t = GetComponent<Text>();
-        StartCoroutine(GoGo());
+        StartCoroutine(TypeStory());
     }
 
     /// <summary>
     /// Types s one character per 0.04 s after a 1 s delay, pausing half a second after each
     /// sentence end, then loads SampleScene 3 s later.
     /// </summary>
-    IEnumerator GoGo()
+    IEnumerator TypeStory()
     {
         yield return new WaitForSeconds(1f);
         for (int i = 0; i < s.Length; i++)
