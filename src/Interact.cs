@@ -124,7 +124,7 @@ public class Interact : MonoBehaviour
 
     }
 
-    public void DoStuff()
+    public void StartInteraction()
     {
         StartCoroutine(Interaction(objtag));
     }

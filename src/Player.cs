@@ -51,8 +51,8 @@ public class Player : MonoBehaviour
             anim.Play("idle");
         }
 
-        // Z does nothing while a dialogue is open; inter.open is set here, before DoStuff, and
-        // cleared by CloseDialogue, or by Interact where no dialogue opens.
+        // Z does nothing while a dialogue is open; inter.open is set here, before StartInteraction,
+        // and cleared by CloseDialogue, or by Interact where no dialogue opens.
         if (caninteract && Input.GetKeyDown(KeyCode.Z) && !inter.open)
         {
             if (door != null)
@@ -62,7 +62,7 @@ public class Player : MonoBehaviour
             else
             {
                 inter.open = true;
-                inter.DoStuff();
+                inter.StartInteraction();
                 actionui.SetActive(false);
             }
             
